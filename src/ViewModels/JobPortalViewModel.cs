@@ -61,6 +61,8 @@ namespace WpfApplication.ViewModels
             JobComboList = SampleData.JobComboList;
             // get list of combobox items in sample data class
             ComboList = SampleData.ComboList;
+            // get list of combobox items in sample data class
+            StatusComboList = SampleData.StatusComboList;
             // get list of jobDatas items in sample data class
             JobDatas = SampleData.SampleList;
             // get list of combobox items in sample data class

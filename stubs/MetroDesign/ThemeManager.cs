@@ -1,5 +1,6 @@
 // Stand-in for the MetroDesign WPF theme library, which no package registry serves: only the
-// accents that the program's view model reads, each a name and an "AccentColorBrush".
+// accents that the program's view model reads, each a name and an "AccentColorBrush", and the
+// one call that applies an accent to the application.
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -29,5 +30,18 @@ namespace MetroDesign
             new Accent("Red", Color.FromRgb(0xE5, 0x14, 0x00)),
             new Accent("Purple", Color.FromRgb(0x6A, 0x00, 0xFF)),
         };
+
+        /// <summary>
+        /// Puts the named accent's resources into the application's resources, so every
+        /// DynamicResource on them takes the new colour.
+        /// </summary>
+        public static void ChangeAccent(Application application, string accentName)
+        {
+            var accent = Accents.First(a => a.Name == accentName);
+            foreach (object key in accent.Resources.Keys)
+            {
+                application.Resources[key] = accent.Resources[key];
+            }
+        }
     }
 }
