@@ -7,6 +7,7 @@ namespace WpfApplication
     public class PdfViewer : UserControl
     {
         private System.ComponentModel.IContainer components = null;
+        private AxAcroPDFLib.AxAcroPDF axAcroPDF;
         /// <summary>
         /// The default file is looked up in the application's base directory, not the working
         /// directory.
@@ -44,6 +45,7 @@ namespace WpfApplication
 
         private void ChangeCurrentDisplayedPdf()
         {
+            axAcroPDF.LoadFile(pdfFilePath);
         }
 
         /// <summary>
@@ -64,6 +66,10 @@ namespace WpfApplication
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WpfApplication.PdfViewer));
+            this.axAcroPDF = new AxAcroPDFLib.AxAcroPDF();
+            this.SuspendLayout();
+            this.axAcroPDF.Dock = DockStyle.Fill;
+            this.Controls.Add(this.axAcroPDF);
             this.ResumeLayout(false);
         }
 
