@@ -1,5 +1,5 @@
 // Stand-in for Adobe Reader's PDF ActiveX control, a Windows COM renderer that cannot run here:
-// a plain WinForms control that shows the name of the file it was given instead of the pages.
+// a plain WinForms control that shows the path of the file it was given instead of its pages.
 using System.Windows.Forms;
 
 namespace AxAcroPDFLib
