@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using WpfApplication.Models;
@@ -21,6 +23,32 @@ namespace WpfApplication.Tests
             return file;
         }
 
+        /// <summary>
+        /// Runs one call and returns the connections and commands it left open, each of which
+        /// keeps the database file open.
+        /// </summary>
+        private static List<object> LeftOpen(Action call)
+        {
+            var open = new List<object>();
+            SQLiteConnectionEventHandler track = (sender, e) =>
+            {
+                if (e.EventType == SQLiteConnectionEventType.Opened) open.Add(sender);
+                if (e.EventType == SQLiteConnectionEventType.Closed) open.Remove(sender);
+                if (e.EventType == SQLiteConnectionEventType.NewCommand) open.Add(e.Command);
+                if (e.EventType == SQLiteConnectionEventType.DisposedCommand) open.Remove(e.Command);
+            };
+            SQLiteConnection.Changed += track;
+            try
+            {
+                call();
+            }
+            finally
+            {
+                SQLiteConnection.Changed -= track;
+            }
+            return open;
+        }
+
         private static JobData Posting(string title, string stars, bool read)
         {
             return new JobData
@@ -38,10 +66,11 @@ namespace WpfApplication.Tests
         public void SavedPostingsLoadBackWithTheirStars()
         {
             string file = NewDatabase();
-            JobData.Save(Posting("Tester", "«««", true), file);
+            Assert.Empty(LeftOpen(() => JobData.Save(Posting("Tester", "«««", true), file)));
             JobData.Save(Posting("Writer", "", false), file);
 
             var jobs = JobData.Load(file);
+            Assert.Empty(LeftOpen(() => JobData.Load(file)));
 
             Assert.Equal(2, jobs.Count);
             var rated = jobs.Single(j => j.JobTitle == "Tester");
@@ -65,7 +94,7 @@ namespace WpfApplication.Tests
             job.JobTitle = "Lead tester";
             job.Status = "In Review";
             job.Rating = "4";
-            JobData.Update(job, file);
+            Assert.Empty(LeftOpen(() => JobData.Update(job, file)));
 
             var updated = JobData.Load(file).Single();
             Assert.Equal("Lead tester", updated.JobTitle);
@@ -86,10 +115,10 @@ namespace WpfApplication.Tests
                 JobData.Save(Posting("Writer", "", true), "database.sqlite");
                 var jobs = JobData.Load("database.sqlite");
 
-                JobData.MarkAsDeleted(jobs.Single(j => j.JobTitle == "Tester"));
+                Assert.Empty(LeftOpen(() => JobData.MarkAsDeleted(jobs.Single(j => j.JobTitle == "Tester"))));
                 Assert.Equal("Writer", JobData.Load("database.sqlite").Single().JobTitle);
 
-                JobData.Delete(jobs.Single(j => j.JobTitle == "Writer").LocalId.ToString());
+                Assert.Empty(LeftOpen(() => JobData.Delete(jobs.Single(j => j.JobTitle == "Writer").LocalId.ToString())));
                 Assert.Empty(JobData.Load("database.sqlite"));
             }
             finally
@@ -103,7 +132,8 @@ namespace WpfApplication.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sqlite");
 
-            var ex = Assert.Throws<Exception>(() => JobData.Save(Posting("Tester", "", true), file));
+            Exception ex = null;
+            Assert.Empty(LeftOpen(() => ex = Assert.Throws<Exception>(() => JobData.Save(Posting("Tester", "", true), file))));
 
             Assert.Contains("no such table: job_listing", ex.Message);
         }

@@ -68,9 +68,15 @@ namespace WpfApplication.Models
 
             SQLiteCommand command = new SQLiteCommand(query, conn);
 
-            command.ExecuteNonQuery();
-
-            conn.Close();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Dispose();
+                conn.Close();
+            }
         }
 
         /// <summary>
@@ -132,6 +138,11 @@ namespace WpfApplication.Models
                 // dropped.
                 throw new Exception(ex.Message);
             }
+            finally
+            {
+                command.Dispose();
+                conn.Close();
+            }
             return "true";
         }
 
@@ -168,6 +179,11 @@ namespace WpfApplication.Models
             {
                 throw new Exception(ex.Message);
             }
+            finally
+            {
+                command.Dispose();
+                conn.Close();
+            }
             return "true";
         }
 
@@ -191,6 +207,11 @@ namespace WpfApplication.Models
             catch (Exception ex)
             {
                 throw new Exception(ex.Message);
+            }
+            finally
+            {
+                command.Dispose();
+                conn.Close();
             }
 
             return "true";
@@ -217,6 +238,11 @@ namespace WpfApplication.Models
             catch (Exception ex)
             {
                 throw new Exception(ex.Message);
+            }
+            finally
+            {
+                command.Dispose();
+                conn.Close();
             }
 
             return "true";
@@ -291,6 +317,9 @@ namespace WpfApplication.Models
                     LocalId = reader["id"],
                 });
             }
+            reader.Close();
+            command.Dispose();
+            conn.Close();
             return newList;
         }
     } //End class
