@@ -71,24 +71,24 @@ namespace WpfApplication.ViewModels
 
         // It is for INotifyChange
         #region INotify implementations ......
-        private PropertyChangedEventHandler eve;
+        private PropertyChangedEventHandler propertyChanged;
         
         /// <summary>
         /// Handlers are kept in a private field so RaisePropertyChanged can invoke them directly.
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged
         {
-            add { eve += value; }
-            remove { eve -= value; }
+            add { propertyChanged += value; }
+            remove { propertyChanged -= value; }
         }
         // It is for INotfyChangedMethod
         private void RaisePropertyChanged(string prop)
         {
             // With no subscribers the field is null, and invoking it would throw
             // NullReferenceException.
-            if (eve != null)
+            if (propertyChanged != null)
             {
-                eve(this, new PropertyChangedEventArgs(prop));
+                propertyChanged(this, new PropertyChangedEventArgs(prop));
             }
         }
         #endregion
