@@ -65,7 +65,6 @@ namespace WpfApplication
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WpfApplication.PdfViewer));
             this.axAcroPDF = new AxAcroPDFLib.AxAcroPDF();
             this.SuspendLayout();
             this.axAcroPDF.Dock = DockStyle.Fill;
